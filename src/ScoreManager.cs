@@ -1,0 +1,7 @@
+public class ScoreManager
+{
+    public static ScoreObject GetCurrentScoreObj()
+    {
+        return new ScoreObject { totalScore = GlobalClass.score };
+    }
+}
