@@ -80,7 +80,7 @@ public static class Program
                 string.Join(",", director.screens.Where(s => s.gameObject.activeSelf).Select(s => s.name)),
                 PlayerStatsManager.instance.creditText.text, GlobalClass.currentBikeIndex + 1,
                 string.Join(",", Enumerable.Range(1, 9).Where(i => dealership.bikeLock[i - 1].activeSelf)),
-                gameOver.score.text, gameOver.rewardBase.activeSelf ? gameOver.rewardTimerImage.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "off");
+                gameOver.score.text, gameOver.gameObject.activeSelf && gameOver.rewardBase.activeSelf ? gameOver.rewardTimerImage.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "off");
         }
     }
 
