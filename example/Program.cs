@@ -8,8 +8,9 @@ using UnityEngine.UI;
 // Does the engine's part: builds the scene that Unity would load, runs frames, and hands in clicks and keys.
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
+        Debug.isDebugBuild = args.Contains("--development");
         Run(Console.In, Console.Out);
     }
 

@@ -325,13 +325,14 @@ public class DealershipScreen : ScreenBase
                 MenuScreen.instance.InitScreen();
             }
 
-            if (Input.GetKeyUp(KeyCode.J))
+            // J and A are developer keys, read only in the editor and development builds.
+            if (Input.GetKeyUp(KeyCode.J) && Debug.isDebugBuild)
             {
                 PlayerStatsManager.instance.playerCredit += 1000;
                 LocalDataManager.instance.PlayerStatsSave();
             }
 
-            if (Input.GetKey(KeyCode.A))
+            if (Input.GetKey(KeyCode.A) && Debug.isDebugBuild)
             {
                 Debug.Log("all data Deleted");
                 

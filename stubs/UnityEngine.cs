@@ -135,6 +135,9 @@ namespace UnityEngine
 
     public static class Debug
     {
+        // Unity sets it in the editor and development builds; here the host does.
+        public static bool isDebugBuild;
+
         public static void Log(object message)
         {
             Console.WriteLine(message);

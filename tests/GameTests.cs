@@ -12,6 +12,8 @@ public class GameTests
         PlayerPrefs.DeleteAll();
         AdsManager.instance = new AdsManager();
         GlobalClass.currentBikeIndex = 0;
+        // As in a development build, J gives the tests credit.
+        Debug.isDebugBuild = true;
     }
 
     // Starts the game, feeds it the commands and returns what it printed, the views and the logs.
@@ -88,8 +90,14 @@ public class GameTests
     }
 
     [Fact]
-    public void JAddsCreditAndAWipesSavedData()
+    public void JAddsCreditAndAWipesSavedDataOnlyInDevelopmentBuilds()
     {
+        Debug.isDebugBuild = false;
+        PlayerPrefs.SetInt("playerCredit", 500);
+        Play("click Dealership", "key A", "key J");
+        Assert.Equal(500, PlayerPrefs.GetInt("playerCredit"));
+        PlayerPrefs.DeleteAll();
+        Debug.isDebugBuild = true;
         Play("click Dealership", "key J", "click Bike1");
         Assert.Equal(900, PlayerPrefs.GetInt("playerCredit"));
         Play("click Dealership", "key A");
